@@ -92,13 +92,13 @@ namespace NsisHelper
 			_timer = new DispatcherTimer() { Interval = TimeSpan.FromMilliseconds(50) };
 			_timer.Tick += OnTimer;//添加如果计时器响起会调用注册方法
 			_timer.Start();//进度条开始移动
-			await Task.Run(() =>
+			var error = await Task.Run(() =>
 			{
 				// With no usable path the bar stays at 80. Completion is still reported and the
 				// finished page still shown.
 				if (string.IsNullOrEmpty(_filePath) || !File.Exists(_filePath))
 				{
-					return;
+					return null;
 				}
 
 				try
@@ -117,13 +117,15 @@ namespace NsisHelper
 					// /S runs the uninstaller silently. The wait is capped at 20 seconds, and the
 					// bar finishes whether or not it has exited.
 					var pars = new ProcessStartInfo(_filePath, "/S");
-					var pro = new Process { StartInfo = pars };
-					pro.Start();
-					pro.WaitForExit(20000);
+					using (var pro = new Process { StartInfo = pars })
+					{
+						pro.Start();
+						pro.WaitForExit(20000);
+					}
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
-					return;
+					return ex;
 				}
 
 				Thread.Sleep(3000);//等3秒是确保直到卸载完成才让进度条走到最后
@@ -135,7 +137,17 @@ namespace NsisHelper
 				{
 					Thread.Sleep(1000);
 				}
+				return null;
 			});
+
+			// The uninstaller did not run: show why and close, without reporting completion.
+			if (error != null)
+			{
+				_timer.Stop();
+				MessageBox.Show(this, error.Message, WindowTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+				Close();
+				return;
+			}
 
 			EventReporter.ReportEvent(EventIdCollection.SoftwareUninstallComplete);
 			StoryboardProvider.StartTranslateX(UniformGrid, TimeSpan.FromMilliseconds(300), -1200);//UniformGrid内部输出进度会消失
