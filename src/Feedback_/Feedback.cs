@@ -17,8 +17,7 @@ namespace NsisHelper.Feedback_
 		public static async Task<FeedbackResponse> Send(UninstallType uninstallType, string reason, string contactWay)
 		{
 			var feedbackRequestInfo = new FeedbackRequest(uninstallType, reason, contactWay);
-			var feedbackResponse = await  new WebService().PostAsync<FeedbackResponse>(feedbackRequestInfo);
-			return feedbackResponse;
+			return await new WebService().PostAsync<FeedbackResponse>(feedbackRequestInfo);
 		}
 	}
 }
