@@ -116,11 +116,10 @@ namespace NsisHelper
 
 					// /S runs the uninstaller silently. The wait is capped at 20 seconds, and the
 					// bar finishes whether or not it has exited.
-					var pars = new ProcessStartInfo(_filePath, "/S");
-					using (var pro = new Process { StartInfo = pars })
+					using (var process = new Process { StartInfo = new ProcessStartInfo(_filePath, "/S") })
 					{
-						pro.Start();
-						pro.WaitForExit(20000);
+						process.Start();
+						process.WaitForExit(20000);
 					}
 				}
 				catch (Exception ex)
