@@ -36,12 +36,12 @@ namespace NsisHelper.Tests
 		/// Sends feedback, answers it with the status and body, and gives back the response and the request
 		/// as it arrived.
 		/// </summary>
-		private static async Task<(FeedbackResponse, HttpListenerRequest, JObject)> SendAnswered(int status, string answer)
+		private static async Task<(FeedbackResponse, HttpListenerRequest, JObject)> SendAnswered(HttpStatusCode status, string answer)
 		{
 			var sent = Feedback.Send(UninstallType.UninstallNotFreindly, "too few features", "12345");
 			var context = await Listener.GetContextAsync();
 			var body = JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
-			context.Response.StatusCode = status;
+			context.Response.StatusCode = (int)status;
 			var bytes = Encoding.UTF8.GetBytes(answer);
 			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 			context.Response.Close();
@@ -51,7 +51,7 @@ namespace NsisHelper.Tests
 		[Fact]
 		public async Task Send_PostsTheFeedbackAndReadsTheAnswer()
 		{
-			var (response, request, body) = await SendAnswered(200, "{\"statusCode\":7,\"message\":\"received\"}");
+			var (response, request, body) = await SendAnswered(HttpStatusCode.OK, "{\"statusCode\":7,\"message\":\"received\"}");
 
 			Assert.Equal("POST", request.HttpMethod);
 			Assert.Equal(Address.AbsolutePath, request.Url.AbsolutePath);
@@ -69,7 +69,7 @@ namespace NsisHelper.Tests
 		[Fact]
 		public async Task Send_ErrorStatus_IsNoSuccessButKeepsTheBody()
 		{
-			var (response, _, _) = await SendAnswered(500, "{\"statusCode\":9,\"message\":\"failed\"}");
+			var (response, _, _) = await SendAnswered(HttpStatusCode.InternalServerError, "{\"statusCode\":9,\"message\":\"failed\"}");
 
 			Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
 			Assert.False(response.IsSuccessBusiness);
